@@ -1,4 +1,3 @@
-using DigitalRuby.Tween;
 using UnityEngine;
 
 public class BallMovement_Roja_Tuto : MonoBehaviour

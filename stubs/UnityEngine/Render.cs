@@ -1,0 +1,174 @@
+// Stand-in for the Unity engine (not Unity itself): renderers, assets, particles, sound and canvas
+// parts. Nothing is drawn or heard: they hold what the scripts set and give it back.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Sprite : Object { }
+
+    public class Texture : Object { }
+
+    public class Font : Object { }
+
+    public class AudioClip : Object { }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        public void SetFloat(string name, float value) { floats[name] = value; }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled { get; set; } = true;
+        public Material material { get; set; }
+        public Bounds bounds { get { return new Bounds(transform.position, Size()); } }
+        internal virtual Vector3 Size() { return transform.localScale; }
+    }
+
+    // A sprite is a blank one-unit square, scaled by the transform.
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+        internal override Vector3 Size() { return sprite == null ? Vector3.zero : transform.localScale; }
+    }
+
+    public class ParticleSystemRenderer : Renderer { }
+
+    public class GradientColorKey
+    {
+        public Color color;
+        public float time;
+        public GradientColorKey(Color col, float time) { color = col; this.time = time; }
+    }
+
+    public class GradientAlphaKey
+    {
+        public float alpha, time;
+        public GradientAlphaKey(float alpha, float time) { this.alpha = alpha; this.time = time; }
+    }
+
+    public class Gradient
+    {
+        public GradientColorKey[] colorKeys { get; private set; }
+        public GradientAlphaKey[] alphaKeys { get; private set; }
+        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
+        {
+            this.colorKeys = colorKeys;
+            this.alphaKeys = alphaKeys;
+        }
+    }
+
+    public class LineRenderer : Renderer
+    {
+        Vector3[] positions = new Vector3[0];
+        public int positionCount
+        {
+            get { return positions.Length; }
+            set { System.Array.Resize(ref positions, value); }
+        }
+        public float startWidth { get; set; }
+        public float endWidth { get; set; }
+        public float widthMultiplier { get; set; } = 1f;
+        public Gradient colorGradient { get; set; }
+        public bool useWorldSpace { get; set; }
+        public void SetPosition(int index, Vector3 position) { positions[index] = position; }
+    }
+
+    public class ParticleSystem : Component
+    {
+        float mainDuration = 5f;
+        Color mainStartColor = Color.white;
+
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public MainModule main { get { return new MainModule(this); } }
+
+        public struct MainModule
+        {
+            readonly ParticleSystem system;
+            internal MainModule(ParticleSystem system) { this.system = system; }
+            public float duration { get { return system.mainDuration; } set { system.mainDuration = value; } }
+            public Color startColor { get { return system.mainStartColor; } set { system.mainStartColor = value; } }
+        }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
+    }
+
+    public class CanvasGroup : Component
+    {
+        float groupAlpha = 1f;
+        public float alpha { get { return groupAlpha; } set { groupAlpha = value < 0f ? 0f : value > 1f ? 1f : value; } }
+    }
+
+    public class CanvasRenderer : Component
+    {
+        public float alpha { get; private set; } = 1f;
+        public void SetAlpha(float alpha) { this.alpha = alpha; }
+    }
+
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        public Color color { get; set; } = Color.white;
+        public Material material { get; set; }
+        public RectTransform rectTransform { get { return transform as RectTransform; } }
+        public CanvasRenderer canvasRenderer
+        {
+            get { return GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>(); }
+        }
+        // No fade is drawn: the alpha is set to its target at once.
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { canvasRenderer.SetAlpha(alpha); }
+    }
+
+    public class Text : Graphic
+    {
+        public string text { get; set; } = "";
+        public Font font { get; set; }
+        public int fontSize { get; set; } = 14;
+        public TextAnchor alignment { get; set; }
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite { get; set; }
+    }
+
+    public class Selectable : Behaviour
+    {
+        public bool interactable { get; set; } = true;
+        public bool IsInteractable() { return interactable && enabled; }
+    }
+
+    public class Button : Selectable { }
+
+    public class Scrollbar : Selectable
+    {
+        public float value { get; set; }
+    }
+
+    public class Slider : Selectable
+    {
+        public float value { get; set; }
+    }
+
+    public class CanvasScaler : Behaviour
+    {
+        public Vector2 referenceResolution { get; set; }
+        public float matchWidthOrHeight { get; set; }
+    }
+}
