@@ -209,6 +209,8 @@ public class GameControl : MonoBehaviour
         // so even a 0-star win counts as the first clear and unlocks the next level.
         if (estrellasActualDelLVL<totalStars)
         {
+            //Actualizamos
+            SaveLoad.nivelesGameControl.mundo[StaticValues.mundoLvl].AsignarEstrellas(StaticValues.lvlGame,totalStars);
             if (estrellasActualDelLVL==-1)
             {
                 //Analitica
@@ -226,9 +228,6 @@ public class GameControl : MonoBehaviour
                     isFinWorld=true;
                 }
             }   
-
-            //Actualizamos
-            SaveLoad.nivelesGameControl.mundo[StaticValues.mundoLvl].AsignarEstrellas(StaticValues.lvlGame,totalStars);
         }
         
         // Also set on replays of the last level, not only on its first clear.

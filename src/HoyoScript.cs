@@ -19,7 +19,7 @@ public class HoyoScript : MonoBehaviour {
             // A regular ball sets the win state; no effect plays.
             GameControl.gameState = 1;
         }
-        else if (col.gameObject.tag == "BoomBall" || col.gameObject.tag == "bola_roja")
+        else if (col.gameObject.tag == "BoomBall" || col.gameObject.tag == "ball_roja")
         {
 
             GameControl.gameState = -1;

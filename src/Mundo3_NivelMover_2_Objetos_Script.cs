@@ -43,9 +43,7 @@ public class Mundo3_NivelMover_2_Objetos_Script : LevelScript {
 				hoyo.transform.position = new Vector2(Mathf.Lerp(pHoyoA.x, pHoyoB.x, t),Mathf.Lerp(pHoyoA.y, pHoyoB.y, t));
 				yield return true;
 			}
-			// The inner loop only exits with t at or above 1, so when a frame lands exactly on 1.0
-			// the ends are never swapped and every later pass snaps to pB.
-			if (t>1.0f)
+			if (t>=1.0f)
 			{
 				Vector2 tempPunto = pA;
 				pA = pB;

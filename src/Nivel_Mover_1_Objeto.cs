@@ -48,7 +48,7 @@ public class Nivel_Mover_1_Objeto : LevelScript
             }
 
             //Eliminamos interpolacion y reemplazamois los puntos
-            if (t > 1)
+            if (t >= 1)
             {
                 //Invertidos los puntos
                 Vector2 aux = pA;

@@ -61,7 +61,7 @@ public class Nivel_Mover_2_Horientaciones : LevelScript
             }
 
             //Eliminamos interpolacion y reemplazamois los puntos
-            if (t > 1)
+            if (t >= 1)
             {
                 //Invertidos los puntos
                 Vector2 aux = pA;
@@ -93,7 +93,7 @@ public class Nivel_Mover_2_Horientaciones : LevelScript
             }
 
             //Eliminamos interpolacion y reemplazamois los puntos
-            if (t > 1)
+            if (t >= 1)
             {
                 //Invertidos los puntos
                 Vector2 aux = pA_new;

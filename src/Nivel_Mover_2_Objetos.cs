@@ -55,7 +55,7 @@ public class Nivel_Mover_2_Objetos : LevelScript
             }
 
             //Eliminamos interpolacion y reemplazamois los puntos
-            if (t > 1)
+            if (t >= 1)
             {
                 //Invertidos los puntos
                 Vector2 aux = pA;

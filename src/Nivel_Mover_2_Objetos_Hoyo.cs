@@ -54,7 +54,7 @@ public class Nivel_Mover_2_Objetos_Hoyo : LevelScript
             }
 
             //Eliminamos interpolacion y reemplazamois los puntos
-            if (t > 1)
+            if (t >= 1)
             {
                 //Invertidos los puntos
                 Vector2 aux = pA;

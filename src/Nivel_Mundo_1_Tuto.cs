@@ -48,7 +48,7 @@ public class Nivel_Mundo_1_Tuto : LevelScript
             }
 
             //Eliminamos interpolacion y reemplazamois los puntos
-            if (t > 1)
+            if (t >= 1)
             {
                 //Invertidos los puntos
                 Vector2 aux = pA;

@@ -22,5 +22,6 @@ public class PartidaTests : Prueba
         Assert.Equal("2", control.txtFinalLineas.text);
         Assert.Equal(2, Guardado().mundo[0].estrellas[0]);
         Assert.True(Guardado().mundo[0].isActivo[1]);
+        Assert.Contains("Analytics 0_Level_0 Strellas=2", Log);
     }
 }

@@ -78,4 +78,24 @@ public abstract class Prueba : IDisposable
         Escenas.EsperarA(() => escena == 2 && GameControl.isGameActive, "the level");
         return Buscar<GameControl>();
     }
+
+    /// <summary>
+    /// The game scene's own parts without a level: the camera, GameControl, the line drawer and the
+    /// music, with whatever the test adds.
+    /// </summary>
+    protected GameControl Partida(Action<Transform> construir)
+    {
+        GameControl control = null;
+        EngineHost.Build(() =>
+        {
+            Camera camara = Escenas.Comp<Camera>("Main Camera");
+            camara.tag = "MainCamera";
+            Transform canvas = Escenas.Obj("Canvas").transform;
+            control = Escenas.Control(canvas);
+            Escenas.Linea(control);
+            Escenas.Rellenar(Escenas.Comp<MusicManager>("MusicManager"));
+            construir(canvas);
+        });
+        return control;
+    }
 }
