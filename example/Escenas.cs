@@ -251,20 +251,22 @@ public static class Escenas
 
         menu.scriptIdioma = Comp<IdiomaScript>("Idioma", canvas);
         Rellenar(menu.scriptIdioma);
-        menu.remoteScript = Comp<RemoteSettingScript>("Info", menu.mainMenu.transform);
-        menu.remoteScript.img = menu.remoteScript.gameObject.AddComponent<Image>();
+        menu.remoteScript = Comp<RemoteSettingScript>("Noticias", canvas);
+        menu.remoteScript.img = Comp<Image>("Info", menu.mainMenu.transform);
         menu.remoteScript.txtInfo = Comp<Text>("TextoInfo", menu.infoMenu.transform);
         menu.remoteScript.duracion = 0.5f;
+        menu.remoteScript.info = "";
         Gdpr_Panel gdpr = Comp<Gdpr_Panel>("Gdpr", menu.optionMenu.transform);
         gdpr.panelGDPR = Obj("PanelGdpr", gdpr.transform);
         Rellenar(gdpr);
 
+        SizeScrollControl sliderTienda = Slider(menu.tiendaMenu, "skin", false);
         TiendaComprarScript tienda = menu.tiendaMenu.AddComponent<TiendaComprarScript>();
         for (int s = 0; s < totalSkins; s++)
         {
             Comp<Image>("Skin" + s, menu.tiendaMenu.transform).tag = "skin";
         }
-        tienda.scriptTienda = Slider(menu.tiendaMenu, "skin", false);
+        tienda.scriptTienda = sliderTienda;
         tienda.txtCoin = menu.txtCoins;
         tienda.costeCompra = 10;
         tienda.timerAnim = 0.25f;
@@ -281,7 +283,7 @@ public static class Escenas
 
     static SizeScrollControl Slider(GameObject menu, string tag, bool hayTexto)
     {
-        SizeScrollControl slider = Comp<SizeScrollControl>("Slider", menu.transform);
+        SizeScrollControl slider = menu.AddComponent<SizeScrollControl>();
         slider.tagFind = tag;
         slider.hayTexto = hayTexto;
         slider.sbSlider = slider.gameObject.AddComponent<Scrollbar>();

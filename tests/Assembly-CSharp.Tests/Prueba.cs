@@ -68,6 +68,29 @@ public abstract class Prueba : IDisposable
     }
 
     /// <summary>
+    /// Loads the menu scene again, as coming back from a level does.
+    /// </summary>
+    protected MenuScript Recargar()
+    {
+        SceneManager.LoadScene(1);
+        Escenas.Frames(3);
+        return Buscar<MenuScript>();
+    }
+
+    /// <summary>
+    /// Gives the levels of a world these stars in the save, each level opened.
+    /// </summary>
+    protected static void Estrellas(int mundo, params int[] estrellas)
+    {
+        for (int l = 0; l < estrellas.Length; l++)
+        {
+            SaveLoad.nivelesGameControl.mundo[mundo].ActivarLevel(l);
+            SaveLoad.nivelesGameControl.mundo[mundo].AsignarEstrellas(l, estrellas[l]);
+        }
+        SaveLoad.Save();
+    }
+
+    /// <summary>
     /// From the menu into a level, past its intro, until the game is active.
     /// </summary>
     protected GameControl AlNivel(int mundo, int nivel)
