@@ -39,6 +39,7 @@ public static class Program
         Rigidbody2D rb = ball.GetComponent<Rigidbody2D>();
         Escenas.Pulsar(ball.transform.position, ball.transform.position);
         Console.WriteLine("Tap: the ball moves at " + rb.velocity);
+        Escenas.Frames(10);
 
         Vector3 bajo = ball.transform.position + new Vector3(0f, -1.5f, 0f);
         Escenas.Pulsar(bajo + new Vector3(-1.5f, -0.5f, 0f), bajo + new Vector3(1.5f, 0.5f, 0f));

@@ -81,8 +81,7 @@ namespace UnityEngine
         float mainDuration = 5f;
         Color mainStartColor = Color.white;
 
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
+        public void Play() { }
         public MainModule main { get { return new MainModule(this); } }
 
         public struct MainModule
@@ -117,7 +116,7 @@ namespace UnityEngine
         public void SetAlpha(float alpha) { this.alpha = alpha; }
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { MiddleCenter = 4 }
 }
 
 namespace UnityEngine.UI

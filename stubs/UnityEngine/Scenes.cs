@@ -113,7 +113,7 @@ namespace UnityEngine
         public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
     }
 
-    public enum SystemLanguage { English = 10, French = 14, German = 15, Spanish = 34 }
+    public enum SystemLanguage { English = 10, Spanish = 34 }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 

@@ -87,4 +87,126 @@ public class MecanicasTests : Prueba
         Assert.True(agua == null);
         Assert.Equal(0, GameControl.gameState);
     }
+
+    static GameObject Bola()
+    {
+        GameObject ball = Escenas.Obj("Ball");
+        ball.tag = "ball";
+        ball.AddComponent<CircleCollider2D>();
+        return ball;
+    }
+
+    [Fact]
+    public void TriggerGolpeadoRevelaLaMeta()
+    {
+        Mundo3_Nivel_tuto_Script nivel = null;
+        Mundo3_NivelX_Script conRetraso = null;
+        Muno3_TriggerScript directo = null, animado = null;
+        GameObject ball = null;
+        Partida(canvas =>
+        {
+            nivel = Escenas.Comp<Mundo3_Nivel_tuto_Script>("Nivel");
+            nivel.aparicionTrigger = Escenas.Obj("Meta", nivel.transform);
+            nivel.aparicionTrigger_1 = Escenas.Obj("Meta1", nivel.transform);
+            conRetraso = Escenas.Comp<Mundo3_NivelX_Script>("NivelX");
+            conRetraso.aparicionTrigger = Escenas.Obj("MetaX", conRetraso.transform);
+            conRetraso.hayRetraso = true;
+            conRetraso.timerRetraso = 1f;
+            directo = Escenas.Comp<Muno3_TriggerScript>("Trigger");
+            animado = Escenas.Comp<Muno3_TriggerScript>("TriggerAnimado");
+            animado.hayAnim = true;
+            animado.gameObject.AddComponent<SpriteRenderer>();
+            AnimTrigger anim = animado.gameObject.AddComponent<AnimTrigger>();
+            anim.triggerSP = Escenas.Sprites(4);
+            anim.die = Escenas.Comp<ParticleSystem>("Chispas");
+            ball = Bola();
+        });
+        EngineHost.RunFrame(0.1f);
+        Assert.False(nivel.aparicionTrigger.activeSelf || nivel.aparicionTrigger_1.activeSelf || conRetraso.aparicionTrigger.activeSelf);
+
+        directo.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(ball, Vector2.zero));
+        Assert.True(nivel.aparicionTrigger.activeSelf && !nivel.aparicionTrigger_1.activeSelf);
+        Assert.False(conRetraso.aparicionTrigger.activeSelf);
+        Escenas.Frames(11);
+        Assert.True(conRetraso.aparicionTrigger.activeSelf);
+
+        animado.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(ball, Vector2.zero));
+        animado.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(ball, Vector2.zero));
+        Assert.False(nivel.aparicionTrigger_1.activeSelf);
+        Escenas.Frames(6);
+        Assert.True(nivel.aparicionTrigger_1.activeSelf);
+        Assert.True(animado == null);
+    }
+
+    [Fact]
+    public void TeleportLlevaAlDestinoLoQueEntraSalvoLineas()
+    {
+        Mundo3_TeleportScript teleport = null;
+        GameObject ball = null, linea = null;
+        Partida(canvas =>
+        {
+            Resources.Add("Enemigos/teleport", new Sprite());
+            teleport = Escenas.Comp<Mundo3_TeleportScript>("Teleport");
+            teleport.gameObject.AddComponent<SpriteRenderer>();
+            teleport.gameObject.AddComponent<CircleCollider2D>();
+            teleport.destino = Escenas.Obj("Destino").transform;
+            teleport.destino.position = new Vector3(3f, 4f, 0f);
+            ball = Bola();
+            linea = Escenas.Obj("Linea");
+            linea.tag = "linea";
+            linea.AddComponent<BoxCollider2D>();
+        });
+        EngineHost.RunFrame(0.1f);
+        teleport.gameObject.SendMessage("OnTriggerEnter2D", ball.GetComponent<CircleCollider2D>());
+        teleport.gameObject.SendMessage("OnTriggerEnter2D", linea.GetComponent<BoxCollider2D>());
+        Assert.Equal(new Vector3(3f, 4f, 0f), ball.transform.position);
+        Assert.Equal(Vector3.zero, linea.transform.position);
+    }
+
+    [Fact]
+    public void BombasSeLanzanRebotanAVelocidadYSeQuitanAlAcabar()
+    {
+        TriggerMoveBall_Bomb bomba = null;
+        TriggerMoveBall_Bomb_Tuto tuto = null;
+        TriggerMoverBall_vB bloque = null;
+        GameObject ball = null, pared = null;
+        Partida(canvas =>
+        {
+            bomba = Escenas.Comp<TriggerMoveBall_Bomb>("Bomba");
+            bomba.isDerecha = true;
+            tuto = Escenas.Comp<TriggerMoveBall_Bomb_Tuto>("BombaTuto");
+            tuto.isVertical = true;
+            foreach (GameObject go in new[] { bomba.gameObject, tuto.gameObject })
+            {
+                go.AddComponent<SpriteRenderer>();
+                go.AddComponent<CircleCollider2D>();
+                go.AddComponent<Rigidbody2D>();
+            }
+            bloque = Escenas.Comp<TriggerMoverBall_vB>("Bloque");
+            bloque.rb = bloque.gameObject.AddComponent<Rigidbody2D>();
+            bloque.rb.bodyType = RigidbodyType2D.Kinematic;
+            ball = Bola();
+            pared = Escenas.Obj("Pared");
+        });
+        EngineHost.RunFrame(0.1f);
+        Rigidbody2D rb = bomba.GetComponent<Rigidbody2D>();
+        Assert.Equal(new Vector2(3.25f, -3.25f), rb.velocity);
+        Assert.Equal(Vector2.zero, tuto.GetComponent<Rigidbody2D>().velocity);
+        EventManagerLevels.InitMove();
+        Assert.Equal(new Vector2(0f, 4.5f), tuto.GetComponent<Rigidbody2D>().velocity);
+
+        bomba.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(pared, rb.velocity * -1f, new Vector2(0f, 1f)));
+        Assert.Equal(6.5f, rb.velocity.magnitude, 3);
+        Assert.True(rb.velocity.y > 0f);
+        bloque.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(pared, Vector2.zero));
+        Assert.Equal(RigidbodyType2D.Kinematic, bloque.rb.bodyType);
+        bloque.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(ball, Vector2.zero));
+        Assert.Equal(RigidbodyType2D.Dynamic, bloque.rb.bodyType);
+        bomba.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(ball, Vector2.zero));
+        Assert.Equal(-1, GameControl.gameState);
+
+        EventManagerLevels.DetenerMapa();
+        EngineHost.RunFrame(0.1f);
+        Assert.True(bomba == null && tuto == null);
+    }
 }

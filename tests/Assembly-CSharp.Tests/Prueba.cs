@@ -91,6 +91,20 @@ public abstract class Prueba : IDisposable
     }
 
     /// <summary>
+    /// The level script of the prefab Niveles/w/mw_Nivel_l, made as the example's level if the
+    /// Resources folder lacks it.
+    /// </summary>
+    protected static NivelSimple Prefab(int mundo, int nivel)
+    {
+        string ruta = "Niveles/" + mundo + "/m" + mundo + "_Nivel_" + nivel;
+        if (Resources.Load<GameObject>(ruta) == null)
+        {
+            EngineHost.Build(() => Resources.Add(ruta, Escenas.Nivel("m" + mundo + "_Nivel_" + nivel).gameObject));
+        }
+        return Resources.Load<GameObject>(ruta).GetComponent<NivelSimple>();
+    }
+
+    /// <summary>
     /// From the menu into a level, past its intro, until the game is active.
     /// </summary>
     protected GameControl AlNivel(int mundo, int nivel)
