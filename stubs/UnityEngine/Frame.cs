@@ -204,23 +204,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void EnabledChanged(MonoBehaviour mb)
-        {
-            if (!mb.awoken || !mb.gameObject.activeInHierarchy)
-            {
-                return;
-            }
-            if (mb.enabled)
-            {
-                Activate(mb);
-            }
-            else if (mb.live)
-            {
-                mb.live = false;
-                Call(mb, "OnDisable", null);
-            }
-        }
-
         internal static void DestroyLater(Object obj, float t)
         {
             destroys.Add(new KeyValuePair<Object, double>(obj, time + t));

@@ -244,22 +244,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool isEnabled = true;
-        public bool enabled
-        {
-            get { return isEnabled; }
-            set
-            {
-                if (value != isEnabled)
-                {
-                    isEnabled = value;
-                    if (this is MonoBehaviour mb)
-                    {
-                        EngineHost.EnabledChanged(mb);
-                    }
-                }
-            }
-        }
+        public bool enabled { get; set; } = true;
     }
 
     public class MonoBehaviour : Behaviour
