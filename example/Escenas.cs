@@ -124,7 +124,7 @@ public static class Escenas
     {
         GameControl control = Comp<GameControl>("GameControl");
         Rellenar(control);
-        control.bt_Pause = Obj("Pausa", canvas);
+        control.bt_Pause = Obj("Pausa", canvas, false);
         control.panelFin = Obj("PanelFin", canvas, false);
         control.btNextLvl = Obj("NextLvl", control.panelFin.transform);
         PanelGameDone done = control.scriptPanelFinGame = control.panelFin.AddComponent<PanelGameDone>();

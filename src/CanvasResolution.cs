@@ -16,11 +16,11 @@ public class CanvasResolution : MonoBehaviour
 		{
 			v = new Vector2(960, 540);
 		}
-		else if(UnityEngine.Camera.main.aspect >1.6)
+		else if(UnityEngine.Camera.main.aspect >1.6f)
 		{
 			v = new Vector2(1280, 768);
 			
-		}else if(UnityEngine.Camera.main.aspect == 1.6){
+		}else if(UnityEngine.Camera.main.aspect == 1.6f){
 			//16:10
 			v = new Vector2(1280, 800);
 		}else if(UnityEngine.Camera.main.aspect >= 1.5){

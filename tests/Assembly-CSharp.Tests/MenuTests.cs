@@ -281,14 +281,14 @@ public class MenuTests : Prueba
     }
 
     [Theory]
-    [InlineData(2048, 1536, 1024f, 6.77f)]
-    [InlineData(2050, 1000, 960f, 4.86f)]
-    [InlineData(1920, 1200, 1280f, 5f)]
-    public void ResolucionYTamanoDeCamaraSiguenElAspecto(int ancho, int alto, float referencia, float tamano)
+    [InlineData(2048, 1536, 1024f, 768f, 6.77f)]
+    [InlineData(2050, 1000, 960f, 540f, 4.86f)]
+    [InlineData(1920, 1200, 1280f, 800f, 5f)]
+    public void ResolucionYTamanoDeCamaraSiguenElAspecto(int ancho, int alto, float referencia, float referenciaAlto, float tamano)
     {
         Screen.SetResolution(ancho, alto, true);
         AlMenu();
-        Assert.Equal(referencia, Buscar<CanvasScaler>().referenceResolution.x);
+        Assert.Equal(new Vector2(referencia, referenciaAlto), Buscar<CanvasScaler>().referenceResolution);
         Assert.Equal(tamano, Camera.main.orthographicSize);
     }
 
