@@ -1,7 +1,5 @@
 // Stand-in for the Unity engine (not Unity itself): renderers, assets, particles, sound and canvas
-// parts. Nothing is drawn or heard: they hold what the scripts set and give it back.
-using System.Collections.Generic;
-
+// parts. Nothing is drawn or heard: they hold only what the scripts read back.
 namespace UnityEngine
 {
     public class Sprite : Object { }
@@ -14,15 +12,14 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        public void SetFloat(string name, float value) { floats[name] = value; }
+        public void SetFloat(string name, float value) { }
     }
 
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
         public Material material { get; set; }
-        public Bounds bounds { get { return new Bounds(transform.position, Size()); } }
+        public Bounds bounds { get { return new Bounds(Size()); } }
         internal virtual Vector3 Size() { return transform.localScale; }
     }
 
@@ -38,26 +35,17 @@ namespace UnityEngine
 
     public class GradientColorKey
     {
-        public Color color;
-        public float time;
-        public GradientColorKey(Color col, float time) { color = col; this.time = time; }
+        public GradientColorKey(Color col, float time) { }
     }
 
     public class GradientAlphaKey
     {
-        public float alpha, time;
-        public GradientAlphaKey(float alpha, float time) { this.alpha = alpha; this.time = time; }
+        public GradientAlphaKey(float alpha, float time) { }
     }
 
     public class Gradient
     {
-        public GradientColorKey[] colorKeys { get; private set; }
-        public GradientAlphaKey[] alphaKeys { get; private set; }
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
-        {
-            this.colorKeys = colorKeys;
-            this.alphaKeys = alphaKeys;
-        }
+        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { }
     }
 
     public class LineRenderer : Renderer
@@ -112,8 +100,7 @@ namespace UnityEngine
 
     public class CanvasRenderer : Component
     {
-        public float alpha { get; private set; } = 1f;
-        public void SetAlpha(float alpha) { this.alpha = alpha; }
+        public void SetAlpha(float alpha) { }
     }
 
     public enum TextAnchor { MiddleCenter = 4 }
@@ -129,8 +116,8 @@ namespace UnityEngine.UI
         {
             get { return GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>(); }
         }
-        // No fade is drawn: the alpha is set to its target at once.
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { canvasRenderer.SetAlpha(alpha); }
+        // No fade is drawn.
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { }
     }
 
     public class Text : Graphic
