@@ -11,7 +11,7 @@ using UnityEngine.UI;
 public static class Escenas
 {
     public const string carpetaSkins = "Skins";
-    public const int totalSkins = 3;
+    public const int totalSkins = 4;
 
     public static GameObject Obj(string nombre, Transform padre = null, bool activo = true)
     {

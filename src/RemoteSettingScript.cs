@@ -25,6 +25,10 @@ public class RemoteSettingScript : MonoBehaviour
         StopCoroutine("ParpadearButton");
 		StopCoroutine(EsperarRemote());
     }
+    private void OnDestroy()
+    {
+        RemoteSettings.Updated -= HandleRemoteUpdate;
+    }
     // Use this for initialization
     void Start()
 	{

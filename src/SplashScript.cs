@@ -35,11 +35,11 @@ public class SplashScript : MonoBehaviour
 
 	IEnumerator DisplayLoadingScreen()
 	{
-		// Progress stops at 0.9 while activation is held. Scaling by 100 lets the bar reach 1 long
-		// before that.
+		// Progress stops at 0.9 while activation is held, so the bar shows it over 0.9 and is full
+		// once the scene has loaded.
 		while (barraCarga.value<1)
 		{
-			barraCarga.value = async.progress*100;
+			barraCarga.value = async.progress/0.9f;
 			yield return null;
 
 		}

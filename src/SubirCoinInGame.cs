@@ -30,9 +30,10 @@ public class SubirCoinInGame : MonoBehaviour {
 	//Points + combo
 	public void ActivarTxtCombo(int p){
 		coinObject.SetActive(true);
-		// Captures the position again on each call, so a call made mid-animation would store the
-		// shifted position as the new start.
-		initPos = rectTxtCombo.anchoredPosition;
+		// Captures the position only while no combo runs, so a call made mid-animation keeps the
+		// original start.
+		if(!isRutineActive)
+			initPos = rectTxtCombo.anchoredPosition;
 		if(isRutineActive){
 			if(rutineCombo!=null){
 				StopCoroutine(rutineCombo);
@@ -80,7 +81,8 @@ public class SubirCoinInGame : MonoBehaviour {
 
 	//MENU
 	public void ActivarTxtComboMENU(int p){
-		initPos = rectTxtCombo.anchoredPosition;
+		if(!isRutineActive)
+			initPos = rectTxtCombo.anchoredPosition;
 		if(isRutineActive){
 			if(rutineCombo!=null){
 				StopCoroutine(rutineCombo);
@@ -96,9 +98,9 @@ public class SubirCoinInGame : MonoBehaviour {
 	}
 	public IEnumerator EfectoComboTxtMENU(){
 		// Unpauses first, because the scaled waits and deltaTime below would not advance at
-		// timeScale zero.
+		// timeScale zero. This frame's deltaTime is still the paused one, so the step is unscaled.
 		Time.timeScale = 1f;
-		float translation = speed*Time.deltaTime;
+		float translation = speed*Time.unscaledDeltaTime;
 		float currentTime = 0;
 		isRutineActive = true;
 		while (currentTime<timeTotal){

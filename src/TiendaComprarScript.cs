@@ -43,6 +43,8 @@ public class TiendaComprarScript : MonoBehaviour {
 	void OnEnable () {
 		// Opens the selector on the skin that is currently active.
 		btAnimada = StaticValues.skinIndex;
+		// The frame range of the skin focused last is stale on reopening; take the active skin's.
+		Start();
 		scriptTienda.SeleccionBotonAl_Iniciar(btAnimada);
 		if (!isInit)
 		{
@@ -146,6 +148,9 @@ public class TiendaComprarScript : MonoBehaviour {
 			ActualizarButtons();
 			if (SaveLoad.nivelesGameControl.skinsBall[btAnimada].isDesbloqueado)
 			{
+				// While buying, ActualizarButtons loads no frames, so the swept skin loads its own.
+				if (isComprando)
+					AddButtonSprite(btAnimada);
 				if (btAnimada == 6 || btAnimada == 7)
 				{
 					animValor = animAlegre_Prob;

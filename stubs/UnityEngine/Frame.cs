@@ -26,6 +26,7 @@ namespace UnityEngine
         {
             frame++;
             Time.deltaTime = dt * Time.timeScale;
+            Time.unscaledDeltaTime = dt;
             time += Time.deltaTime;
             Time.realtimeSinceStartup += dt;
             Input.NextFrame();
@@ -434,6 +435,7 @@ namespace UnityEngine
     {
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
     }
 

@@ -15,7 +15,7 @@ public class MenuTests : Prueba
     {
         AlMenu();
         NivelControl g = Guardado();
-        Assert.Equal(new[] { "skin0", "skin1", "skin2" }, g.skinsBall.Select(s => s.name));
+        Assert.Equal(new[] { "skin0", "skin1", "skin2", "skin3" }, g.skinsBall.Select(s => s.name));
         Assert.True(g.skinsBall[0].isDesbloqueado && g.skinsBall[0].isActivo);
         Assert.False(g.skinsBall[1].isDesbloqueado);
         Assert.Equal(3, g.mundo.Count);
@@ -43,10 +43,10 @@ public class MenuTests : Prueba
         Assert.Equal(1, g.version);
         Assert.Equal(3, g.mundo.Count);
         Assert.Equal(2, g.mundo[0].estrellas[0]);
-        Assert.Equal(3, g.skinsBall.Count);
+        Assert.Equal(4, g.skinsBall.Count);
         Assert.True(g.skinsBall[0].isDesbloqueado);
-        Assert.True(g.skinsBall[2].isDesbloqueado && g.skinsBall[2].isActivo);
-        Assert.Equal(2, StaticValues.skinIndex);
+        Assert.True(g.skinsBall[3].isDesbloqueado && g.skinsBall[3].isActivo);
+        Assert.Equal(3, StaticValues.skinIndex);
     }
 
     [Fact]
@@ -202,7 +202,7 @@ public class MenuTests : Prueba
         NivelControl g = Guardado();
         Assert.Equal(0, g.monedas);
         int nueva = tienda.seleccion;
-        Assert.Equal(new[] { true, nueva == 1, nueva == 2 }, g.skinsBall.Select(s => s.isDesbloqueado));
+        Assert.Equal(new[] { true, nueva == 1, nueva == 2, nueva == 3 }, g.skinsBall.Select(s => s.isDesbloqueado));
         Assert.Equal(Color.white, tienda.img[nueva].color);
         Assert.False(tienda.bt_Comprar.GetComponent<Button>().interactable);
 
@@ -221,6 +221,7 @@ public class MenuTests : Prueba
     {
         AlMenu();
         SaveLoad.nivelesGameControl.DesbloquearSkin(1);
+        SaveLoad.nivelesGameControl.DesbloquearSkin(2);
         SaveLoad.Save();
         TiendaComprarScript tienda = Tienda(Recargar(), 9);
         Assert.False(tienda.bt_Comprar.GetComponent<Button>().interactable);
@@ -229,10 +230,36 @@ public class MenuTests : Prueba
 
         StaticValues.coins = 12;
         tienda.ButtonComprarTienda();
-        Assert.True(Guardado().skinsBall[2].isDesbloqueado);
+        Assert.True(Guardado().skinsBall[3].isDesbloqueado);
         Assert.Equal(2, Guardado().monedas);
         Assert.Equal("2", tienda.txtCoin.text);
         Assert.Empty(tienda.totalBloqueados);
+    }
+
+    [Fact]
+    public void CadaSkinAbiertaSeAnimaConSusFigurasAlBarrerYAlVolverALaTienda()
+    {
+        AlMenu();
+        SaveLoad.nivelesGameControl.DesbloquearSkin(2);
+        SaveLoad.Save();
+        MenuScript menu = Recargar();
+        TiendaComprarScript tienda = Tienda(menu, 10);
+        Sprite[] skin2 = Resources.LoadAll<Sprite>("Skins/skin2");
+        tienda.ButtonComprarTienda();
+        // Frames as long as a picture of the animation: the sweep passes the open skin 2.
+        Escenas.Frames(12, tienda.timerAnim);
+        Assert.Single(tienda.totalBloqueados);
+        Assert.Contains(tienda.img[2].sprite, skin2);
+
+        // Focus left on the skin still locked; the shop opens again on the active skin 0.
+        tienda.scriptTienda.SeleccionBoton(tienda.totalBloqueados[0]);
+        Escenas.Frames(5);
+        menu.ButtonVolver();
+        menu.ButtonTienda();
+        Escenas.Frames(10);
+        Sprite[] skin0 = Resources.LoadAll<Sprite>("Skins/skin0");
+        Assert.Equal(0, tienda.btAnimada);
+        Assert.NotEqual(skin0[0], tienda.img[0].sprite);
     }
 
     [Fact]
