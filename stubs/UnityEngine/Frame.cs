@@ -114,6 +114,7 @@ namespace UnityEngine
             time = 0;
             Time.timeScale = 1f;
             Time.deltaTime = 0f;
+            Time.unscaledDeltaTime = 0f;
             Time.realtimeSinceStartup = 0f;
             PlayerPrefs.DeleteAll();
             Resources.Clear();
