@@ -54,7 +54,6 @@ public class AnimBallMain : MonoBehaviour
             maxNormal = max_animNormal_Prob;
             minGanador = min_Win_Prob;
             maxGanador = max_Win_Prob;
-            maxCol = max_Col_Prob;
         }
 
         StartCoroutine("AnimarBall");
@@ -133,7 +132,7 @@ public class AnimBallMain : MonoBehaviour
             {
                 if (scriptM)
                 {
-                    Destroy(scriptM.gameObject.transform.gameObject);
+                    Destroy(scriptM.gameObject);
                 }
                 transform.position = new Vector3(transform.position.x, transform.position.y - (incremntoY_Mosquito/4), transform.position.z);
                 MusicManager.instance.Sonido_Comer();
@@ -171,10 +170,9 @@ public class AnimBallMain : MonoBehaviour
     IEnumerator CambiarSize()
     {
 
-        float rateTiempo = 1 / tiempoSize;
+        float rate = 1 / tiempoSize;
 
         float t = 0.0f;
-        float rate = rateTiempo;
         while (t < 1.0f)
         {
             t += Time.deltaTime * rate;

@@ -39,7 +39,6 @@ public class AnimTrigger : MonoBehaviour {
 		}
 		MusicManager.instance.Sonido_Trigger();
 		particle = Instantiate(die, transform.position, Quaternion.identity);
-		ParticleSystem.MainModule main = particle.main;
 		img.enabled = false;
 		particle.Play();
 		// The particle object outlives this one and removes itself once its duration ends.

@@ -55,8 +55,6 @@ public class BallMovement : MonoBehaviour
             MusicManager.instance.Sonido_Muerte();
             spriteRenderer.enabled = false ;
             particle= Instantiate(die, transform.position,Quaternion.identity);
-            var einst= particle.main;
-           
                 particle.Play();
             Destroy(particle.gameObject, particle.main.duration);
             Destroy(gameObject, particle.main.duration);

@@ -98,10 +98,9 @@ public class CargadorPrefabLevel : MonoBehaviour
 
         dis = 0.0f;
         // Progress runs from 0 to 1 over duracion3 seconds; duracion3 = 2 gives rate 0.5.
-        float rateAux = 1 / (duracion3);
+        float rate = 1 / duracion3;
 
         float t = 0.0f;
-        float rate = rateAux;
         // Forces normal time so deltaTime advances and the transition can finish.
         Time.timeScale = 1;
         while (t < 1.0f)
@@ -132,7 +131,7 @@ public class CargadorPrefabLevel : MonoBehaviour
             GameObject result = Buscar(target.GetChild(i), name);
             if (result != null)
             {
-                return result.gameObject;
+                return result;
             }
         }
         return null;

@@ -113,7 +113,7 @@ public class DibujarLinea2D : MonoBehaviour
             angle *= -1;
         }
         // Example: a rise of 1 over a run of 1 gives Atan(1), which is 45 degrees.
-        angle = (float)(Mathf.Rad2Deg * Mathf.Atan(angle));
+        angle = Mathf.Rad2Deg * Mathf.Atan(angle);
         col.transform.Rotate(0, 0, angle);
     }
 

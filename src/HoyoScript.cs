@@ -31,9 +31,7 @@ public class HoyoScript : MonoBehaviour {
 
                 spriteMosquito.enabled = false;
 
-                particle = Instantiate(die, this.transform.position, Quaternion.identity) as ParticleSystem;
-
-                ParticleSystem.MainModule settings = particle.main;
+                particle = Instantiate(die, this.transform.position, Quaternion.identity);
 
                 particle.Play();
 

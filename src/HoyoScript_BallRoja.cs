@@ -44,7 +44,7 @@ public class HoyoScript_BallRoja : MonoBehaviour {
         {
             spriteRenderer.enabled = false;
 
-            particle = Instantiate(die, this.transform.position, Quaternion.identity) as ParticleSystem;
+            particle = Instantiate(die, this.transform.position, Quaternion.identity);
 
             // Only a swallowed red ball swaps in the water material; losses keep the prefab's own
             // look.
@@ -52,8 +52,6 @@ public class HoyoScript_BallRoja : MonoBehaviour {
             {
                 particle.GetComponent<ParticleSystemRenderer>().material = matAgua;
             }
-
-            ParticleSystem.MainModule settings = particle.main;
 
             particle.Play();
 

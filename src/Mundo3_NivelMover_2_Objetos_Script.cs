@@ -73,8 +73,7 @@ public class Mundo3_NivelMover_2_Objetos_Script : LevelScript {
 		aparicionTrigger.SetActive(false);
 		pA=puntoA.transform.position;
 		pB=puntoB.transform.position;
-		pHoyoA = pA;
-		// Overwrites the value set just above; the hole path comes from puntoA_h and puntoB_h.
+		// The hole path comes from puntoA_h and puntoB_h.
 		pHoyoA=puntoA_h.transform.position;
 		pHoyoB=puntoB_h.transform.position;
 		base.Start();

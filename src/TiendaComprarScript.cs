@@ -322,7 +322,6 @@ public class TiendaComprarScript : MonoBehaviour {
 	void CargarTodosSprites()
 	{
 		int a = scriptTienda.totalBt;
-		img = new Image[a];
 		img = scriptTienda.DameTodoSprite();
 
 		for (int i = 0; i < a; i++)
